@@ -1,0 +1,60 @@
+namespace WinProyectECU.Tests {
+    using System;
+    using WinProyectECU.ViewModels;
+    using Xunit;
+
+    /// <summary>
+    /// TwoViewModel as TwoView creates it, with its serial port closed: Connect and Disconnect
+    /// call MessageBox, which can't run here, so only what runs without WPF is reached.
+    /// </summary>
+    public class TwoViewModelTests
+    {
+        [Fact]
+        public void SendEchoesTheCommandThenTheErrorAndEmptiesTheCommandLine()
+        {
+            var model = new TwoViewModel();
+            model.CommandText = "RPM?";
+
+            model.SendCommand.Execute(null);
+
+            var lines = model.ResponseLog.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal("RPM?", lines[0]);
+            Assert.StartsWith("Error: ", lines[1]);
+            Assert.Equal(3, lines.Length);
+            Assert.Equal("", model.CommandText);
+        }
+
+        [Fact]
+        public void SendWithAnEmptyCommandAddsNothingToTheLog()
+        {
+            var model = new TwoViewModel();
+            model.CommandText = "";
+
+            model.SendCommand.Execute(null);
+
+            Assert.Equal("", model.ResponseLog);
+        }
+
+        [Fact]
+        public void ClearLogEmptiesTheLog()
+        {
+            var model = new TwoViewModel();
+            model.CommandText = "RPM?";
+            model.SendCommand.Execute(null);
+
+            model.ClearLogCommand.Execute(null);
+
+            Assert.Equal("", model.ResponseLog);
+        }
+
+        [Fact]
+        public void WhileThePortIsClosedOnlyConnectCanExecute()
+        {
+            var model = new TwoViewModel();
+
+            Assert.True(model.ConnectCommand.CanExecute(null));
+            Assert.False(model.DisconnectCommand.CanExecute(null));
+            Assert.False(model.SendCommand.CanExecute(null));
+        }
+    }
+}
