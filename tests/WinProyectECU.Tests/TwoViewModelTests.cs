@@ -1,5 +1,8 @@
 namespace WinProyectECU.Tests {
     using System;
+    using System.IO.Ports;
+    using System.Linq;
+    using System.Reflection;
     using WinProyectECU.ViewModels;
     using Xunit;
 
@@ -45,6 +48,21 @@ namespace WinProyectECU.Tests {
             model.ClearLogCommand.Execute(null);
 
             Assert.Equal("", model.ResponseLog);
+        }
+
+        [Fact]
+        public void AReplyReadThatFailsOnTheClosedPortIsLoggedNotThrown()
+        {
+            var model = new TwoViewModel();
+            // The DataReceived handler, reached by its signature: it reads from the port after a
+            // disconnect has closed it.
+            var received = typeof(TwoViewModel).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Single(m => m.GetParameters().Select(p => p.ParameterType)
+                    .SequenceEqual(new[] { typeof(object), typeof(SerialDataReceivedEventArgs) }));
+
+            received.Invoke(model, new object[] { null, null });
+
+            Assert.StartsWith("Error: ", model.ResponseLog);
         }
 
         [Fact]

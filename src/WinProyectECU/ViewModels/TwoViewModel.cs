@@ -74,12 +74,19 @@ namespace WinProyectECU.ViewModels {
             // speed change between opens.
             _serialPort = new SerialPort();
             // DataReceived is raised on a worker thread, not the UI thread. ReadLine waits for a
-            // full line before returning.
+            // full line before returning, and throws if a disconnect closes the port meanwhile.
             _serialPort.DataReceived += (s, e) =>
             {
-                var dato = (String)_serialPort.ReadLine().Clone();
-                // Replies build up in ResponseLog until ClearLogCommand resets it to empty.
-                ResponseLog += dato + Environment.NewLine;
+                try
+                {
+                    var dato = (String)_serialPort.ReadLine().Clone();
+                    // Replies build up in ResponseLog until ClearLogCommand resets it to empty.
+                    lock (logLock) ResponseLog += dato + Environment.NewLine;
+                }
+                catch (Exception error)
+                {
+                    lock (logLock) ResponseLog += "Error: " + error.Message + Environment.NewLine;
+                }
             };
 
 
@@ -87,7 +94,7 @@ namespace WinProyectECU.ViewModels {
             // Both predicates read IsOpen, so Connect and Disconnect are never enabled together.
             ConnectCommand = new Extended.RelayCommand((c) => !_serialPort.IsOpen, (e) => Connect());
             DisconnectCommand = new Extended.RelayCommand((c) =>  _serialPort.IsOpen, (e) => Disconnect());
-            ClearLogCommand = new Extended.RelayCommand((c) => true, (e) => ResponseLog = "");
+            ClearLogCommand = new Extended.RelayCommand((c) => true, (e) => { lock (logLock) ResponseLog = ""; });
             SendCommand = new Extended.RelayCommand((c) => _serialPort.IsOpen, (e) => Send());
             #endregion
         }
@@ -107,7 +114,7 @@ namespace WinProyectECU.ViewModels {
                 ProgressValue = 100;
                 Status = "Connected";
 
-                ResponseLog += "Connected" + Environment.NewLine;
+                lock (logLock) ResponseLog += "Connected" + Environment.NewLine;
             }
             catch (Exception error)
             {
@@ -124,7 +131,7 @@ namespace WinProyectECU.ViewModels {
                 ProgressValue = 0;
                 Status = "Disconnected";
 
-                ResponseLog += "Disconnected" + Environment.NewLine;
+                lock (logLock) ResponseLog += "Disconnected" + Environment.NewLine;
             }
             catch (Exception error)
             {
@@ -143,6 +150,9 @@ namespace WinProyectECU.ViewModels {
         #endregion
 
         #region IO
+        // Replies are appended on the serial worker thread and everything else on the UI thread, so
+        // each change to the log is made under this lock.
+        private readonly object logLock = new object();
         private String responseLog;
         public String ResponseLog
         {
@@ -172,12 +182,12 @@ namespace WinProyectECU.ViewModels {
             {
                 // The echo happens before the write, so a failed write still shows the command,
                 // followed by its error line.
-                ResponseLog += commandText + Environment.NewLine;
+                lock (logLock) ResponseLog += commandText + Environment.NewLine;
                 _serialPort.Write(commandText + Environment.NewLine);
             }
             catch (Exception error)
             {
-                ResponseLog += "Error: " + error.Message + Environment.NewLine;
+                lock (logLock) ResponseLog += "Error: " + error.Message + Environment.NewLine;
             }
             // Cleared whether the write succeeded or failed.
             CommandText = "";
