@@ -79,7 +79,7 @@ namespace WinProyectECU.ViewModels {
             {
                 try
                 {
-                    var dato = (String)_serialPort.ReadLine().Clone();
+                    var dato = _serialPort.ReadLine();
                     // Replies build up in ResponseLog until ClearLogCommand resets it to empty.
                     lock (logLock) ResponseLog += dato + Environment.NewLine;
                 }
