@@ -142,10 +142,10 @@ namespace WinProyectECU.ViewModels {
 
         #region PropertyChanged
         public event PropertyChangedEventHandler PropertyChanged;
-        public void NotifyPropertyChanged(string field)
+        public void NotifyPropertyChanged(string propertyName)
         {
             if (PropertyChanged != null)
-                PropertyChanged(this, new PropertyChangedEventArgs(field));
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         } 
         #endregion
 
