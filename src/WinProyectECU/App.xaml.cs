@@ -5,6 +5,6 @@ namespace WinProyectECU {
     /// <summary>
     /// App
     /// </summary>
-    public partial class App : System.Windows.Application {
+    public partial class App : Application {
     }
 }

@@ -1,13 +1,12 @@
 namespace WinProyectECU {
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Markup;
     
     
     /// <summary>
     /// MainWindow
     /// </summary>
-    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public partial class MainWindow : Window {
         
         /// <summary>
         /// MainWindow

@@ -1,13 +1,12 @@
 namespace WinProyectECU.Controls {
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Markup;
     
     
     /// <summary>
     /// TwoView
     /// </summary>
-    public partial class TwoView : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+    public partial class TwoView : UserControl {
         
         /// <summary>
         /// TwoView
